@@ -78,9 +78,9 @@ public class MainMenu : MonoBehaviour {
 	//loads the selected level
 	public void LoadLevel(int levelIndex){
 		
-		// levelIndex is counted from 1 and checked against slot levelIndex-1, which is one lower
-		// than the slot Start reads for the same button.
-		if (CurrentPlay.unlockedLevels [levelIndex - 1] == 1) {
+		// levelIndex is counted from 1 and checked against its own slot, the one Start fills for
+		// that level.
+		if (CurrentPlay.unlockedLevels [levelIndex] == 1) {
 			Application.LoadLevel (levelIndex.ToString ());
 		}
 	}
