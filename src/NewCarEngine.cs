@@ -193,16 +193,16 @@ public class NewCarEngine : MonoBehaviour {
 			Quaternion turnValueChange = Quaternion.Euler ( 0, turnValue, 0 );
 
 			wheelColFL.transform.localRotation = Quaternion.Slerp( wheelColFL.transform.localRotation, turnValueChange, 3 * Time.deltaTime );
-			// Both front wheels slerp from the left wheel's rotation, keeping the pair aligned to
-			// the left one.
-			wheelColFR.transform.localRotation = Quaternion.Slerp( wheelColFL.transform.localRotation, turnValueChange, 3 * Time.deltaTime );
+			// Each front wheel slerps from its own rotation toward the same target, so the pair
+			// stays aligned.
+			wheelColFR.transform.localRotation = Quaternion.Slerp( wheelColFR.transform.localRotation, turnValueChange, 3 * Time.deltaTime );
 
 		}
 		else
 		{
 			Quaternion zeroZone = Quaternion.Euler ( 0, 0, 0 );
 			wheelColFL.transform.localRotation = Quaternion.Slerp( wheelColFL.transform.localRotation, zeroZone, 2 * Time.deltaTime);
-			wheelColFR.transform.localRotation = Quaternion.Slerp( wheelColFL.transform.localRotation, zeroZone, 2 * Time.deltaTime);
+			wheelColFR.transform.localRotation = Quaternion.Slerp( wheelColFR.transform.localRotation, zeroZone, 2 * Time.deltaTime);
 		}
 	}
 
