@@ -39,6 +39,19 @@ public class GameTests
 		return Host.Find<MainMenu>();
 	}
 
+	// Level 1 with nothing saved, after its first frame.
+	static NewCarEngine StartLevel()
+	{
+		Reset(1);
+		Host.Frame();
+		return Host.Find<NewCarEngine>();
+	}
+
+	static float[] BrakeTorques(NewCarEngine engine)
+	{
+		return new[] { engine.wheelColFL.brakeTorque, engine.wheelColFR.brakeTorque, engine.wheelColRL.brakeTorque, engine.wheelColRR.brakeTorque };
+	}
+
 	static bool[] OpenLevels(MainMenu menu)
 	{
 		return menu.levelButtons.Select(b => b.enabled).ToArray();
@@ -126,8 +139,7 @@ public class GameTests
 	[Fact]
 	public void ReplaysAreCountedAndEveryThirdFlagsAnAd()
 	{
-		Reset(1);
-		Host.Frame();
+		StartLevel();
 		bool[] flagged = new bool[4];
 		int[] replays = new int[4];
 		for (int i = 0; i < 4; i++)
@@ -185,10 +197,8 @@ public class GameTests
 	[Fact]
 	public void TouchButtonsReachTheEngine()
 	{
-		Reset(1);
-		Host.Frame();
+		NewCarEngine engine = StartLevel();
 		InputSystem input = Host.Find<InputSystem>();
-		NewCarEngine engine = Host.Find<NewCarEngine>();
 
 		input.touchInputGo();
 		input.touchInputRight();
@@ -211,9 +221,7 @@ public class GameTests
 	[Fact]
 	public void SpeedBandsSetTorqueGearAndTurnAngle()
 	{
-		Reset(1);
-		Host.Frame();
-		NewCarEngine engine = Host.Find<NewCarEngine>();
+		NewCarEngine engine = StartLevel();
 		WheelCollider[] wheels = { engine.wheelColFL, engine.wheelColFR, engine.wheelColRL, engine.wheelColRR };
 		// go, speed, then the torque, gear and turn angle that they give.
 		float[][] cases = { new[] { 1f, 10, 550, 1, 20 }, new[] { 1f, 30, 500, 2, 15 }, new[] { 1f, 50, 250, 3, 10 }, new[] { -1f, 50, -750, 1, 20 } };
@@ -231,15 +239,13 @@ public class GameTests
 	[Fact]
 	public void HandbrakeEnginePitchAndFuel()
 	{
-		Reset(1);
-		Host.Frame();
-		NewCarEngine engine = Host.Find<NewCarEngine>();
+		NewCarEngine engine = StartLevel();
 		InputSystem.handBrake = true;
 		engine.gameObject.SendMessage("Update");
-		Assert.Equal(new float[] { 500, 500, 1250, 1250 }, new[] { engine.wheelColFL.brakeTorque, engine.wheelColFR.brakeTorque, engine.wheelColRL.brakeTorque, engine.wheelColRR.brakeTorque });
+		Assert.Equal(new float[] { 500, 500, 1250, 1250 }, BrakeTorques(engine));
 		InputSystem.handBrake = false;
 		engine.gameObject.SendMessage("Update");
-		Assert.Equal(new float[4], new[] { engine.wheelColFL.brakeTorque, engine.wheelColFR.brakeTorque, engine.wheelColRL.brakeTorque, engine.wheelColRR.brakeTorque });
+		Assert.Equal(new float[4], BrakeTorques(engine));
 
 		engine.rigidbody.velocity = Vector3.forward * 30;
 		engine.gameObject.SendMessage("Update");
@@ -253,9 +259,7 @@ public class GameTests
 	[Fact]
 	public void FrontWheelsTurnTogetherAndComeBackStraight()
 	{
-		Reset(1);
-		Host.Frame();
-		NewCarEngine engine = Host.Find<NewCarEngine>();
+		NewCarEngine engine = StartLevel();
 		InputSystem input = Host.Find<InputSystem>();
 
 		input.touchInputRight();
@@ -278,9 +282,7 @@ public class GameTests
 	[Fact]
 	public void WheelModelsSpinByRpmAndSitOnTheGround()
 	{
-		Reset(1);
-		Host.Frame();
-		WheelScript wheel = Host.Find<NewCarEngine>().wheelFL;
+		WheelScript wheel = StartLevel().wheelFL;
 		WheelCollider col = (WheelCollider)wheel.collider;
 
 		wheel.rpm = 60;
@@ -296,9 +298,7 @@ public class GameTests
 	[Fact]
 	public void TyresGetTheirFrictionCurves()
 	{
-		Reset(1);
-		Host.Frame();
-		NewCarEngine engine = Host.Find<NewCarEngine>();
+		NewCarEngine engine = StartLevel();
 		foreach (WheelCollider front in new[] { engine.wheelColFL, engine.wheelColFR })
 		{
 			Assert.Equal((0.232f, 800f, 0.8f), (front.forwardFriction.extremumSlip, front.forwardFriction.extremumValue, front.forwardFriction.stiffness));
@@ -314,9 +314,7 @@ public class GameTests
 	[Fact]
 	public void CameraFollowsBehindAndAboveTheCar()
 	{
-		Reset(1);
-		Host.Frame();
-		Transform car = Host.Find<NewCarEngine>().transform;
+		Transform car = StartLevel().transform;
 		Transform camera = Camera.main.transform;
 		Assert.Equal((0f, 1.4f, -6.4f), (camera.position.x, camera.position.y, camera.position.z));
 		Vector3 aim = camera.rotation * Vector3.forward;
@@ -333,8 +331,7 @@ public class GameTests
 	[Fact]
 	public void CargoCountsWhileOnTheCarAndAFallShowsABubble()
 	{
-		Reset(1);
-		Host.Frame();
+		StartLevel();
 		PickupValue pickupValue = Host.Find<PickupValue>();
 		Assert.Equal(150, pickupValue.sumValue);
 		Assert.Equal("150", pickupValue.coinText.text);
