@@ -15,11 +15,13 @@ public class AdMobHelper : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each call replaces the shared interstitial with a new one and starts loading it.
+	/// Each call destroys the shared interstitial, replaces it with a new one and starts loading it.
 	/// </summary>
 	public static void RequestNewAd()
 	{
 		string adUnitId = "ca-app-pub-0000000000000000/0000000000"; //our ad unit id
+		if (interstitial != null)
+			interstitial.Destroy();
 		interstitial = new InterstitialAd(adUnitId);
 
 		// Create an empty ad request.

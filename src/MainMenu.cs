@@ -120,8 +120,8 @@ public class MainMenu : MonoBehaviour {
 	public void LoadNextLevel(){
 
 		// Reads the saved total rather than CurrentPlay.allTimeScore, so only coins already
-		// written to PlayerPrefs count.
-		if (PlayerPrefs.GetInt ("allTimeScore") >= CurrentPlay.levelUnlockScore [Application.loadedLevel + 1]) {
+		// written to PlayerPrefs count; the last level has no next one.
+		if (Application.loadedLevel + 1 < CurrentPlay.levelUnlockScore.Length && PlayerPrefs.GetInt ("allTimeScore") >= CurrentPlay.levelUnlockScore [Application.loadedLevel + 1]) {
 			Application.LoadLevel (Application.loadedLevel + 1);		
 		}
 	}
