@@ -22,13 +22,13 @@ public class WheelScript : MonoBehaviour
     void FixedUpdate()
     {
         UpdateWheelHeight(wheelModel.transform, wheelCol);
-        float rpm2 = rpm / 60f;
+        float revolutionsPerSec = rpm / 60f;
 
         // rpm to degrees per physics step: 60 rpm is 1 rev per second, 360 * 1 * 0.02 = 7.2
         // degrees.
-        float degressPerSec = 360f * rpm2 * Time.fixedDeltaTime;
+        float degreesPerStep = 360f * revolutionsPerSec * Time.fixedDeltaTime;
 
-        wheelModel.Rotate(Vector3.forward * degressPerSec);
+        wheelModel.Rotate(Vector3.forward * degreesPerStep);
     }
 
     void UpdateWheelHeight(Transform wheelTransform, WheelCollider collider)
