@@ -7,7 +7,7 @@ public class FrictionControl3 : MonoBehaviour {
     WheelFrictionCurve frontSideFriction = new WheelFrictionCurve();
     WheelHit frontHit;
 
-    float frontForwadStiffness;
+    float frontForwardStiffness;
     float frontSideStiffness;
 
     public WheelCollider rearCol;
